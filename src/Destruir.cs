@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Destruir : MonoBehaviour {
+
+	public GameObject objeto;
+
+	void OnMouseDown(){
+		// Removes the object assigned to objeto, which need not be this one.
+		Destroy (objeto);
+	}
+}
