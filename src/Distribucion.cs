@@ -72,7 +72,7 @@ public class Distribucion : MonoBehaviour {
         {
             //ACTUALIZANDO LOGRO
             int recompensa = puntaje >= 1800 ? 6 : (int)(puntaje / 300);
-            string key = "_ATMI_Logro" + (recompensa + 3).ToString() + "_";
+            string key = "_ATMI_Logro" + (recompensa + 2).ToString() + "_";
             if (PlayerPrefs.GetInt(key) == 0)
             {
                 PlayerPrefs.SetInt(key, 1);

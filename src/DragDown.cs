@@ -123,6 +123,8 @@ public class DragDown : MonoBehaviour {
 				this.ficha2 = this.InstancearGameObject (PlayerPrefs.GetString ("_ATMI_Ficha2Name_").Split("("[0])[0]);
 				this.ficha1.transform.position = new Vector3 (0, 9, 0);
 				this.ficha2.transform.position = new Vector3 (0, 10, 0);
+				this.ficha1.GetComponent<Colision> ().colissionAnalyzer = this.collissionAdviser;
+				this.ficha2.GetComponent<Colision> ().colissionAnalyzer = this.collissionAdviser;
 			} else {
 				this.ficha1.GetComponent<Colision> ().numeroAtomico = PlayerPrefs.GetInt ("_ATMI_Ficha1_");
 				this.ficha1.GetComponent<ActualizarApariencia> ().Actualizar (PlayerPrefs.GetInt ("_ATMI_Ficha1_"), false);

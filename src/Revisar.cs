@@ -287,9 +287,8 @@ public class Revisar : MonoBehaviour
 		Vector3 vectorCorrimiento = new Vector3(x, y, 0);
 		Collider[] hitColliders = Physics.OverlapSphere(vectorCorrimiento, 0.1f);
 
-		// The int cast truncates toward zero, so x = -3 or y = -0.5 also map to index 0; the
-		// visited mark still stops repeats.
-		if((int)(x+2) < 5 && (int)(y-0.5) < 10 && hitColliders.Length > 0 && matrizCheck[(int)(y-0.5), (int)(x+2)] == 0){
+		// Steps outside the board (x = -3, y = -0.5) are skipped: the int cast would make them -1.
+		if(x+2 >= 0 && y-0.5 >= 0 && (int)(x+2) < 5 && (int)(y-0.5) < 10 && hitColliders.Length > 0 && matrizCheck[(int)(y-0.5), (int)(x+2)] == 0){
 			matrizCheck[(int)(y-0.5), (int)(x+2)] = 1;
 			//guardar en la estructura la posición y numero atomico de la pieza.
 			int num = hitColliders[0].gameObject.GetComponent<Colision>().numeroAtomico;

@@ -100,8 +100,8 @@ public class SubmitScore : MonoBehaviour {
 		}
 		
 		// contador now points at the last filled row, and the player's score goes there when
-		// missing. With an empty list it becomes -1.
-		contador--;
+		// missing; an empty list puts the player on the first row.
+		contador = contador > 0 ? contador - 1 : 0;
 		Debug.Log(contador);
 		//En caso de que no se encuentre en la tabla
 		if(!temporalBool) {
