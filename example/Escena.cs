@@ -10,7 +10,7 @@ public static class Escena {
 
 	public static readonly Vector3 PosicionMenu = new Vector3 (0, 25, -10);
 	public static readonly Vector3 PosicionJuego = new Vector3 (0, 5, -10);
-	public static readonly string[] Particulas = {"Electron","Foton","Pion","Gluon","Neutrino","Graviton","Boson"};
+	private static readonly string[] Particulas = {"Electron","Foton","Pion","Gluon","Neutrino","Graviton","Boson"};
 	// Cells each particle clears around where it lands: particle k takes the first AlcanceParticula[k].
 	private static readonly int[,] Alcance = {{0,-1},{0,-2},{-1,0},{1,0},{-1,-1},{1,-1},{0,-3},{-2,0},{2,0},{-1,-2},{1,-2}};
 	private static readonly int[] AlcanceParticula = {1,2,4,6,7,9,11};
@@ -63,8 +63,7 @@ public static class Escena {
 		GameObject puntaje = Texto ("TextoPuntaje", null, 0, 11, "0");
 		puntaje.AddComponent<AumentarPuntaje> ();
 
-		GameObject pausa = Objeto ("Botón Pausa", null, 2.5f, 10.5f);
-		Boton<Pausa> (pausa);
+		Pausa pausa = Boton<Pausa> (Objeto ("Botón Pausa", null, 2.5f, 10.5f));
 		GameObject score = Objeto ("Score", null, 0, 0);
 		for (int i = 0; i < 6; i++) {
 			score.AddComponent<AudioSource> ();
@@ -112,15 +111,14 @@ public static class Escena {
 		drag.AddComponent<DesvanecerFlecha> ().flecha = flecha;
 		Boton<nextTutorial> (Objeto ("SiguienteTutorial", tutorialP1, 2, 7)).tutorial = drag;
 
-		Pausa botonPausa = pausa.GetComponent<Pausa> ();
-		botonPausa.puntajeAhora = puntaje;
-		botonPausa.camara = camara;
-		botonPausa.posicionFinal = PosicionMenu;
+		pausa.puntajeAhora = puntaje;
+		pausa.camara = camara;
+		pausa.posicionFinal = PosicionMenu;
 		revisar.distribucion = distribucion.gameObject;
 		revisar.puntaje = puntaje;
 		revisar.camara = camara;
 		revisar.dragAndDrop = drag;
-		revisar.pausa = pausa;
+		revisar.pausa = pausa.gameObject;
 
 		GameObject padreT2 = Objeto ("Tutorial2", null, 0, 0);
 		GameObject letreroT2 = Imagen ("LetreroT2", padreT2, 0, 0, "Tutoriales/LetreroT2");
@@ -164,7 +162,7 @@ public static class Escena {
 
 	// ---- Prefabs
 
-	public static GameObject Ficha(){
+	private static GameObject Ficha(){
 		GameObject ficha = Objeto ("Ficha", null, 0, 0);
 		ficha.tag = "Respawn";
 		GameObject personaje = Objeto ("Personaje", ficha, 0, 0);

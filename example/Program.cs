@@ -29,11 +29,12 @@ public static class Programa {
 				continue;
 			}
 			Console.WriteLine ();
-			Console.Write (Escena.Tablero ());
+			// At game over the tiles have faded: the score screen is shown instead of the board.
+			bool fin = Escena.FinDelJuego ();
+			Console.Write (fin ? "Game over. Best score: " + PlayerPrefs.GetInt ("_ATMI_Puntaje_") + "\n" : Escena.Tablero ());
 			Console.WriteLine ("Score: " + GameObject.Find ("TextoPuntaje").GetComponent<TextMesh> ().text
 				+ "   Protons: " + PlayerPrefs.GetInt ("_Protones_ATMI_"));
-			if (Escena.FinDelJuego ()) {
-				Console.WriteLine ("Game over. Best score: " + PlayerPrefs.GetInt ("_ATMI_Puntaje_"));
+			if (fin) {
 				break;
 			}
 		}

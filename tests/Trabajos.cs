@@ -109,6 +109,8 @@ public class Trabajos : Apoyo {
 		EngineHost.RunUntil (() => Drag.ficha1 != null, 30);
 		Assert.True (Drag.ficha1.GetComponent<Colision> ().esParticula);
 		Assert.Equal ("A special particle pair! It clears the tiles around where it lands.", Texto ("TextoTutorial3"));
+		Pulsar ("Tutorial3");
+		Cerca (new Vector3 (0, 0, 0), O ("Tutorial3").transform.localScale);
 		Escena.Mover ('D');
 		Assert.Equal (". . 2 . .", Filas (1));
 		Assert.Equal (new[]{".", ".", "."}, new[]{Escena.Celda (0, 2.5f), Escena.Celda (0, 3.5f), Escena.Celda (0, 4.5f)});
@@ -141,7 +143,7 @@ public class Trabajos : Apoyo {
 		Cargar ();
 		int protones = Protones;
 		Pulsar ("TiendaProtones");
-		Pulsar ("Paquete1");
+		Pulsar ("Paquete2");
 		Assert.Equal (protones, Protones);
 		Assert.Equal (protones.ToString (), Texto ("TextoProtonesTienda"));
 		AppStore.answerPaid = true;
@@ -262,6 +264,14 @@ public class Trabajos : Apoyo {
 		Assert.Contains ("OpenURL: fb://page/", salida);
 		Assert.Contains ("OpenURL: http://www.facebook.com/", salida);
 		Assert.Equal (1, PlayerPrefs.GetInt ("_ATMI_Logro0_"));
+		// Leaving the app within the second means the app link opened: no web page then.
+		salida = Salida (() => {
+			Pulsar ("PaginaFacebook");
+			EngineHost.Pause ();
+			EngineHost.Resume ();
+			EngineHost.Run (2);
+		});
+		Assert.DoesNotContain ("http://", salida);
 		Assert.Empty (EngineHost.Errors);
 	}
 

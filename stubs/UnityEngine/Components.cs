@@ -39,15 +39,14 @@ namespace UnityEngine
 			List<Collider> found = new List<Collider>();
 			foreach (Collider c in Engine.Colliders())
 			{
-				Vector3 centre = c.transform.position, half = c.Size, d = new Vector3(0, 0, 0);
-				d.x = Gap(position.x, centre.x, half.x / 2);
-				d.y = Gap(position.y, centre.y, half.y / 2);
-				d.z = Gap(position.z, centre.z, half.z / 2);
-				if (d.x * d.x + d.y * d.y + d.z * d.z <= radius * radius) found.Add(c);
+				Vector3 centre = c.transform.position, size = c.Size;
+				float dx = Gap(position.x, centre.x, size.x / 2), dy = Gap(position.y, centre.y, size.y / 2), dz = Gap(position.z, centre.z, size.z / 2);
+				if (dx * dx + dy * dy + dz * dz <= radius * radius) found.Add(c);
 			}
 			return found.ToArray();
 		}
 
+		/// <summary>How far p lies outside the span centre +- half along one axis.</summary>
 		private static float Gap(float p, float centre, float half)
 		{
 			return p < centre - half ? centre - half - p : p > centre + half ? p - centre - half : 0;

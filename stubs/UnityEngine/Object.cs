@@ -123,13 +123,11 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transformRef; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 
 		/// <summary>The engine's wake-up when the object enters the scene.</summary>
 		internal virtual void Awaken() { }
