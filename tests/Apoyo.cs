@@ -8,13 +8,19 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts an empty engine with the example's scene and prefabs, as the game starts.
+/// Each test starts an empty engine with the example's scene and prefabs, as the game starts,
+/// and ends with no exception thrown by a script.
 /// </summary>
-public abstract class Apoyo {
+public abstract class Apoyo : IDisposable {
 
 	protected Apoyo(){
 		EngineHost.Reset ();
 		Escena.Registrar ();
+	}
+
+	/// <summary>No script threw while the test ran.</summary>
+	public void Dispose(){
+		Assert.Empty (EngineHost.Errors);
 	}
 
 	protected static void Cargar(){

@@ -272,7 +272,6 @@ public class Trabajos : Apoyo {
 			EngineHost.Run (2);
 		});
 		Assert.DoesNotContain ("http://", salida);
-		Assert.Empty (EngineHost.Errors);
 	}
 
 	[Fact]
