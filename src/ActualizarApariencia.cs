@@ -4,6 +4,8 @@ public class ActualizarApariencia : MonoBehaviour {
 
     public GameObject personaje;
     public GameObject simbolo;
+    // Texture copied from an atlas by the last call; it is freed when the next call replaces it.
+    private Texture2D texturaCopiada;
 
     /// <summary>
     /// Index equals atomic number. Entry 0 is not an element, so valid input is 0 to 20.
@@ -16,11 +18,16 @@ public class ActualizarApariencia : MonoBehaviour {
     {
         Texture texturaPersonaje;
         Sprite simboloSprite = Resources.Load("Símbolos/" + ELEMENTOS[numeroAtomico], typeof(Sprite)) as Sprite; ;
+        if (texturaCopiada != null)
+            Destroy(texturaCopiada);
+        texturaCopiada = null;
         // On a turn, a real element shows its symbol as the character texture. Atomic number 0
         // always keeps its character art.
         if (turno && numeroAtomico > 0)
         {
             texturaPersonaje = textureFromSprite(simboloSprite);
+            if (texturaPersonaje != simboloSprite.texture)
+                texturaCopiada = (Texture2D)texturaPersonaje;
         }
         else
         {

@@ -38,10 +38,11 @@ public class LlamarFacebook : MonoBehaviour {
 
     private IEnumerator OpenFacebookPage ()
     {
+        leftApp = false;
         Application.OpenURL("fb://page/100000000000001");
         yield return new WaitForSeconds(1f);
         // A pause within the second means the app link opened. Otherwise the web page opens
-        // instead. The flag is reset so the next tap checks again.
+        // instead. The flag is cleared before the link, so a pause before the tap does not count.
         if (leftApp)
         {
             leftApp = false;

@@ -70,9 +70,11 @@ public class SubmitScore : MonoBehaviour {
 		string temporalString;
 		Color colorEscogido = new Color (0f,0f,1f); //Color azul la letra del puntaje y el nombre
 		if(friendsList != null) { //Se comprueba que no esté nula la lista.
-			// Each entry holds "user" with "name" and a "score"; rows are filled in order, so the
-			// list must not have more entries than nombres and puntajes.
+			// Each entry holds "user" with "name" and a "score"; rows are filled in order, and
+			// entries past the last row are not shown.
 			foreach (object obj in friendsList) {
+				if (contador == nombres.Length)
+					break;
 				temporalString = ((Dictionary<string, object>)
 				                  ((Dictionary<string, object>)
 				 obj)["user"])["name"].ToString();

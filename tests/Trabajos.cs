@@ -272,6 +272,10 @@ public class Trabajos : Apoyo {
 			EngineHost.Run (2);
 		});
 		Assert.DoesNotContain ("http://", salida);
+		// A pause before the tap says nothing of this tap: with no app link the web page opens.
+		EngineHost.Pause ();
+		EngineHost.Resume ();
+		Assert.Contains ("OpenURL: http://", Salida (() => Pulsar ("PaginaFacebook", 2)));
 	}
 
 	[Fact]
@@ -289,6 +293,14 @@ public class Trabajos : Apoyo {
 		Assert.Equal (new[]{new Color (0, 0, 1), Color.white}, new[]{O ("NombreAmigo0").GetComponent<TextMesh> ().color, O ("NombreAmigo1").GetComponent<TextMesh> ().color});
 		Cerca (new Vector3 (-0.25f, 3.6f, -0.2f), O ("Barra").transform.localPosition);
 		Assert.Equal (1200, PlayerPrefs.GetInt ("_ATMI_Puntaje_"));
+		// More players than rows: the best seven are listed and the player, below them, takes the last row.
+		string[] otros = { "Amigo1", "Amigo2", "Amigo3", "Amigo4", "Amigo5", "Amigo6", "Amigo7" };
+		foreach (string otro in otros) {
+			FB.PostScoreAs (otro, 2000);
+		}
+		FB.SetAccount ("Ana López", otros);
+		Pulsar ("Conectar");
+		Assert.Equal (new[]{"Amigo6", "Ana", "1200"}, new[]{Texto ("NombreAmigo5"), Texto ("NombreAmigo6"), Texto ("PuntajeAmigo6")});
 	}
 
 	[Fact]

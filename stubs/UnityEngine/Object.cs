@@ -186,5 +186,7 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { localPosition += translation; }
+
+		public void Translate(Vector3 translation, Space relativeTo) { position += translation; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's value types and small services (Vector3, Vector2, Rect, Color,
-// Mathf, Random, Debug, Input, KeyCode, Time, WaitForSeconds, PlayerPrefs, Application): only the
-// members the game's scripts call, written from those callers.
+// Mathf, Random, Debug, Input, KeyCode, Space, Time, WaitForSeconds, PlayerPrefs, Application):
+// only the members the game's scripts call, written from those callers.
 using System;
 using System.Collections.Generic;
 
@@ -71,6 +71,8 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
+
+	public enum Space { World }
 
 	public static class Input
 	{
