@@ -78,7 +78,6 @@ public class AceptarCompra : MonoBehaviour {
 	}
 
 	private GameObject InstancearGameObject(string nombre) { //Instancea un gameObject con cierto nombre
-		GameObject automovil = Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
-		return automovil;
+		return Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
 	}
 }

@@ -17,7 +17,7 @@ public class ActualizarApariencia : MonoBehaviour {
     public void Actualizar (int numeroAtomico, bool turno)
     {
         Texture texturaPersonaje;
-        Sprite simboloSprite = Resources.Load("Símbolos/" + ELEMENTOS[numeroAtomico], typeof(Sprite)) as Sprite; ;
+        Sprite simboloSprite = Resources.Load("Símbolos/" + ELEMENTOS[numeroAtomico], typeof(Sprite)) as Sprite;
         if (texturaCopiada != null)
             Destroy(texturaCopiada);
         texturaCopiada = null;

@@ -8,7 +8,7 @@ public class AudioOff : MonoBehaviour {
 
 	protected void Start(){
 		// A stored value of 0 means on.
-		bool efecto = PlayerPrefs.GetInt(salvado) == 0.0F;
+		bool efecto = PlayerPrefs.GetInt(salvado) == 0;
 		this.GetComponent<SpriteRenderer> ().sprite = efecto ? encendido : apagado; // Mostrar la imagen correspondiente
 	}
 
@@ -19,7 +19,7 @@ public class AudioOff : MonoBehaviour {
 			GetComponent<AudioSource>().Play();
 		}
 		GetComponent<Animation> ().Play ("Boton");
-		bool efecto = PlayerPrefs.GetInt(salvado) == 0.0F;
+		bool efecto = PlayerPrefs.GetInt(salvado) == 0;
 		PlayerPrefs.SetInt (salvado, efecto? 1: 0); //Guardar en memoria el cambio del Sprite
 		PlayerPrefs.Save ();
 		this.GetComponent<SpriteRenderer> ().sprite =  efecto ? apagado: encendido;

@@ -45,7 +45,7 @@ public class Ayuda : MonoBehaviour {
 		
 		tutorial1 = GameObject.Find ("Swipe");
 		tutorial1.transform.localPosition = new Vector3(0.1f,9.5f,0f);
-		tutorial1.transform.localScale = new Vector3(.4f,.4f,1f);;
+		tutorial1.transform.localScale = new Vector3(.4f,.4f,1f);
 		
 		GameObject tutorial2 = GameObject.Find ("LetreroT2");
 		tutorial2.GetComponent<Tutorial2>().cargarTexto();

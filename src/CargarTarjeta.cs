@@ -36,21 +36,20 @@ public class CargarTarjeta : MonoBehaviour {
 		// 5.
 		int[] indice = new int[]{elemento-1}; //Obtiene los datos de la XML del número del elemento
 		nombreElemento.GetComponent<TextMesh>().text = XML_parser.
-			obtenerInformacionNodo(indice,"nombresElementos")[idioma].ToString();
+			obtenerInformacionNodo(indice,"nombresElementos")[idioma];
 		// Only 20 entries exist, so an element above 20 goes past the end of the array.
 		grupo.GetComponent<TextMesh>().text = (idioma==0?"Group : ":"Grupo : ")+GRUPOS[elemento-1];
 		tipo.GetComponent<TextMesh>().text = XML_parser.
-			obtenerInformacionNodo(indice,"TipoPersonajes")[idioma].ToString();
+			obtenerInformacionNodo(indice,"TipoPersonajes")[idioma];
 		personaje.GetComponent<SpriteRenderer>().sprite = Texture2DtoSprite(""+elemento);
 		simbolo.GetComponent<SpriteRenderer>().sprite =
 			InstancearSprite (SIMBOLOS [elemento - 1]);
 		descripcion.GetComponent<TextMesh>().text = XML_parser.
-			obtenerInformacionNodo(indice,"DescripcionPersonajes")[idioma].ToString();
+			obtenerInformacionNodo(indice,"DescripcionPersonajes")[idioma];
 	}
 
 	private Sprite InstancearSprite(string nombre) { //Instancea la imagen con el nombre dado
-		Sprite objCargado = Instantiate(Resources.Load("Símbolos/"+nombre,typeof(Sprite))) as Sprite;
-		return objCargado;
+		return Instantiate(Resources.Load("Símbolos/"+nombre,typeof(Sprite))) as Sprite;
 	}
 
 	private Sprite Texture2DtoSprite(string nombre) { //Carga el sprite con ese nombre

@@ -27,7 +27,6 @@ public GameObject atras; //Obtener el objeto atras.
 	}
 	
 	private GameObject InstancearGameObject(string nombre) { //Instancea el gameObject con el nombre dado
-		GameObject objCargado = Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
-		return objCargado;
+		return Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
 	}
 }

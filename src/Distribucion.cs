@@ -71,7 +71,7 @@ public class Distribucion : MonoBehaviour {
         else
         {
             //ACTUALIZANDO LOGRO
-            int recompensa = puntaje >= 1800 ? 6 : (int)(puntaje / 300);
+            int recompensa = puntaje >= 1800 ? 6 : puntaje / 300;
             string key = "_ATMI_Logro" + (recompensa + 2).ToString() + "_";
             if (PlayerPrefs.GetInt(key) == 0)
             {

@@ -95,7 +95,7 @@ public class DragDown : MonoBehaviour {
                 if (recorridoPausado [i] != "n") {
 					GameObject temporal = this.InstancearGameObject ("ficha");
 					temporal.GetComponent<Colision> ().colissionAnalyzer = this.collissionAdviser;
-					bool esSimboloAux = recorridoPausado2 [i] == "T" ? true : false;
+					bool esSimboloAux = recorridoPausado2 [i] == "T";
 					temporal.GetComponent<Colision> ().esSimbolo = esSimboloAux;
 					temporal.GetComponent<Rigidbody> ().useGravity = true;
 					temporal.GetComponent<Colision> ().numeroAtomico = int.Parse(recorridoPausado [i]);
@@ -318,7 +318,7 @@ public class DragDown : MonoBehaviour {
             PlayerPrefs.Save ();
             int idioma = PlayerPrefs.GetInt ("_Idioma_ATMI_");
             string[] texto = XML_parser.obtenerInformacionNodo(new int[]{idTutorial - 1},"Tutorial3");
-            this.tutorial3.GetComponentInChildren<TextMesh> ().text = texto[idioma].ToString ();
+            this.tutorial3.GetComponentInChildren<TextMesh> ().text = texto[idioma];
 		}
 		 
 	}

@@ -31,7 +31,6 @@ public class IrPantalla : MonoBehaviour {
 	
 	private GameObject InstancearGameObject(string nombre) { //Instancea el gameObject con el nombre dado
 		// The prefab must exist under Resources/Prefabs, otherwise Instantiate gets null.
-		GameObject objCargado = Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
-		return objCargado;
+		return Instantiate(Resources.Load("Prefabs/"+nombre,typeof(GameObject))) as GameObject;
 	}
 }

@@ -157,7 +157,7 @@ public class Revisar : MonoBehaviour
 					((GameObject)listaDePosiciones[0]).GetComponent<Colision>().numeroAtomico += fase;
 					// Kept frozen until the whole pass ends, then dropped again so it can fall and
 					// form new groups.
-					listaActualizar.Add((GameObject)listaDePosiciones[0]);
+					listaActualizar.Add(listaDePosiciones[0]);
 
 					//Actualiza en la estructura y se eliminan los cuadros en la matriz de check
 					int puntajeActual = int.Parse(puntaje.GetComponent<TextMesh>().text);
@@ -238,8 +238,8 @@ public class Revisar : MonoBehaviour
 
 			// Awards one proton per thousand points, capped at 10: 7500 points give 7, 25000 give
 			// 10.
-			int pMiles = ((puntosActuales/1000)) > 10 ? 10 : (puntosActuales/1000);
-			PlayerPrefs.SetInt ("_Protones_ATMI_", PlayerPrefs.GetInt ("_Protones_ATMI_") + (1 * pMiles));
+			int pMiles = (puntosActuales/1000) > 10 ? 10 : (puntosActuales/1000);
+			PlayerPrefs.SetInt ("_Protones_ATMI_", PlayerPrefs.GetInt ("_Protones_ATMI_") + pMiles);
 			PlayerPrefs.Save ();
 
 			if(puntosActuales > puntajeMaximo){

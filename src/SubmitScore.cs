@@ -49,8 +49,7 @@ public class SubmitScore : MonoBehaviour {
 		if(!Facebook.Unity.FB.IsLoggedIn) //Solo cuando se loguea
 			return;
 
-		List<object> friendsList = new List<object>(); //Obtiene la lista de los amigos con puntajes
-		friendsList = GameStateManager.Scores;
+		List<object> friendsList = GameStateManager.Scores; //Obtiene la lista de los amigos con puntajes
 		int scoreActual = GameStateManager.Score; //Obtiene las puntuaciones
 		string nombreActual = GameStateManager.Username; //Obtiene el nombre
 		

@@ -25,7 +25,7 @@ public class Tutorial1 : MonoBehaviour {
 		int numeroTutorial = PlayerPrefs.GetInt ("_Tutorial1_ATMI_");
 		// Steps from 5 on have no text to show.
 		if(numeroTutorial < 5){
-			Tutorial.GetComponentInChildren<TextMesh>().text = XML_parser.obtenerInformacionNodo (new int[]{numeroTutorial}, "Tutorial1")[idioma].ToString();
+			Tutorial.GetComponentInChildren<TextMesh>().text = XML_parser.obtenerInformacionNodo (new int[]{numeroTutorial}, "Tutorial1")[idioma];
 		}
 	}
 

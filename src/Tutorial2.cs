@@ -25,7 +25,7 @@ public class Tutorial2 : MonoBehaviour {
 		// text nodes.
 		if(temporalT < 3) {
 			this.GetComponentInChildren<TextMesh>().text = XML_parser.obtenerInformacionNodo(
-				new int[] {temporalT}, "Tutorial2")[idioma].ToString();
+				new int[] {temporalT}, "Tutorial2")[idioma];
 		}
 	}
 
