@@ -26,34 +26,34 @@ public class AceptarCompra : MonoBehaviour {
 	void OnMouseDown () { //Función para comprar
 		// The start value moves in steps of 3 from 0 to 18, so dividing by 3 gives 0 to 6; for
 		// example 9 gives index 3, Gluon for 34.
-		int temporal = animar.GetComponent<Animar>().getArranque()/3;
-		if(costo[temporal]>PlayerPrefs.GetInt ("_Protones_ATMI_")) { //Compara si todavía cuenta con el dinero respectivo
+		int indiceParticula = animar.GetComponent<Animar>().getArranque()/3;
+		if(costo[indiceParticula]>PlayerPrefs.GetInt ("_Protones_ATMI_")) { //Compara si todavía cuenta con el dinero respectivo
 			cambiarTexto("2"); //Error, falta de dinero
 		} else { //Entonces, procede a comprar una nueva fiisica
-			DragDown tempD = dragDown.GetComponent<DragDown>();
-			GameObject temp1 = tempD.ficha1;
-			GameObject temp2 = tempD.ficha2;
+			DragDown controlDrag = dragDown.GetComponent<DragDown>();
+			GameObject ficha1 = controlDrag.ficha1;
+			GameObject ficha2 = controlDrag.ficha2;
 			// When the piece already is a particle, no purchase happens and no protons are taken.
-			bool auxiliar = temp1.GetComponent<Colision>().esParticula;
+			bool esParticula = ficha1.GetComponent<Colision>().esParticula;
 			
-			if(!auxiliar) { //No es una partícula elemental
+			if(!esParticula) { //No es una partícula elemental
 				// The charge is saved before the pieces are replaced.
-				PlayerPrefs.SetInt("_Protones_ATMI_", PlayerPrefs.GetInt("_Protones_ATMI_")-costo[temporal]);
+				PlayerPrefs.SetInt("_Protones_ATMI_", PlayerPrefs.GetInt("_Protones_ATMI_")-costo[indiceParticula]);
 				PlayerPrefs.Save (); //Se gasta los protones correspondientes
 				
-				Destroy(temp1.gameObject);
-				Destroy(temp2.gameObject);
-				temp1 = InstancearGameObject(particulas[temporal]);
-				temp2 = InstancearGameObject(particulas[temporal]);
-				temp1.transform.position = new Vector3(0f,9f,0f);
-				temp2.transform.position = new Vector3(0f,10f,0f);
+				Destroy(ficha1.gameObject);
+				Destroy(ficha2.gameObject);
+				ficha1 = InstancearGameObject(particulas[indiceParticula]);
+				ficha2 = InstancearGameObject(particulas[indiceParticula]);
+				ficha1.transform.position = new Vector3(0f,9f,0f);
+				ficha2.transform.position = new Vector3(0f,10f,0f);
 				
-				tempD.ficha1 = temp1;
-				tempD.ficha2 = temp2;
+				controlDrag.ficha1 = ficha1;
+				controlDrag.ficha2 = ficha2;
 				// The new pieces must get the score object to report their collisions.
-				temp1.GetComponent<Colision>().colissionAnalyzer = collisionAdviser;
-				temp2.GetComponent<Colision>().colissionAnalyzer = collisionAdviser;
-				tempD.resetDireccion();
+				ficha1.GetComponent<Colision>().colissionAnalyzer = collisionAdviser;
+				ficha2.GetComponent<Colision>().colissionAnalyzer = collisionAdviser;
+				controlDrag.resetDireccion();
 				// A paused game is resumed so the new pieces can fall.
 				if(GameObject.Find("Botón Pausa").GetComponent<Pausa>().getPausado()) {
 					GameObject.Find("Botón Pausa").GetComponent<Pausa>().JugadorPerdio(false, false);

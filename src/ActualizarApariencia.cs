@@ -44,15 +44,15 @@ public class ActualizarApariencia : MonoBehaviour {
         // texture so the material shows only that sprite.
         if (sprite.rect.width != sprite.texture.width)
         {
-            Texture2D newText = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
+            Texture2D newTexture = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
             Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x,
                                                          (int)sprite.textureRect.y,
                                                          (int)sprite.textureRect.width,
                                                          (int)sprite.textureRect.height);
-            newText.SetPixels(newColors);
+            newTexture.SetPixels(newColors);
             // Apply uploads the copied pixels. Without it the new texture renders blank.
-            newText.Apply();
-            return newText;
+            newTexture.Apply();
+            return newTexture;
         }
         else
             return sprite.texture;

@@ -5,8 +5,8 @@ public class AumentarPuntaje : MonoBehaviour {
     private int puntajeActual;
 
     private bool contabilizarPuntaje;
-    private float puntajeTemp;
-    private int i;
+    private float puntajePorCuadro;
+    private int cuadro;
 	
     void Start()
     {
@@ -22,7 +22,7 @@ public class AumentarPuntaje : MonoBehaviour {
         if (puntaje > 0)
         {
             // The gain is spread over 50 frames, e.g. 120 points gives 2.4 per frame.
-            puntajeTemp = puntaje / 50.0f;
+            puntajePorCuadro = puntaje / 50.0f;
             contabilizarPuntaje = true;
             puntajeActual += puntaje;
         }
@@ -32,16 +32,16 @@ public class AumentarPuntaje : MonoBehaviour {
 
         if (contabilizarPuntaje)
         {
-            i++;
+            cuadro++;
             // Counts up from the pre-gain score, e.g. 1000 plus 120 shows 1002 on frame 1 and 1120
             // on frame 50.
-            GetComponent<TextMesh>().text = ((int)(puntajeActual - puntajeTemp * 50) + Mathf.RoundToInt(puntajeTemp * i)).ToString();
-            if (i == 50)
+            GetComponent<TextMesh>().text = ((int)(puntajeActual - puntajePorCuadro * 50) + Mathf.RoundToInt(puntajePorCuadro * cuadro)).ToString();
+            if (cuadro == 50)
             {
                 // The exact total is written last to drop rounding.
                 GetComponent<TextMesh>().text = puntajeActual.ToString();
                 contabilizarPuntaje = false;
-                i = 0;
+                cuadro = 0;
             }            
         }	
 	}

@@ -9,8 +9,8 @@ public class CambioIdioma : MonoBehaviour {
 	public Sprite ingles;
 	// Use this for initialization
 	void Start () {
-		int idiomaColor = PlayerPrefs.GetInt ("_Idioma_ATMI_");
-		GetComponent<SpriteRenderer> ().sprite = idiomaColor == 0 ? ingles : espanol;
+		int idioma = PlayerPrefs.GetInt ("_Idioma_ATMI_");
+		GetComponent<SpriteRenderer> ().sprite = idioma == 0 ? ingles : espanol;
 	}
 
 	void OnMouseDown(){
@@ -24,17 +24,17 @@ public class CambioIdioma : MonoBehaviour {
 	// Rutina para cambiar los idiomas
 	IEnumerator CambiarIdioma(){
 		//Cambiar el idioma
-		int idiomaColor = PlayerPrefs.GetInt ("_Idioma_ATMI_");
-		idiomaColor = idiomaColor == 0 ? 1 : 0; // Si el idioma esta en Ingles lo cambia a espanol y viceversa.
+		int idioma = PlayerPrefs.GetInt ("_Idioma_ATMI_");
+		idioma = idioma == 0 ? 1 : 0; // Si el idioma esta en Ingles lo cambia a espanol y viceversa.
 		GetComponent<Animation>().Play ("Boton");
 		// Waits for the press animation before swapping the sprite and texts.
 		yield return new WaitForSeconds(GetComponent<Animation>()["Boton"].length);
-		GetComponent<SpriteRenderer>().sprite = idiomaColor == 0 ? ingles : espanol; // Si el idioma esta en Ingles se muestra la bandera de espanol para cambiar y viceversa.
+		GetComponent<SpriteRenderer>().sprite = idioma == 0 ? ingles : espanol; // Si el idioma esta en Ingles se muestra la bandera de espanol para cambiar y viceversa.
 		//Buscar todos los textos
 		GameObject[] listaTextos = GameObject.FindGameObjectsWithTag("TextoC");
 
 		//Guardar idioma
-		PlayerPrefs.SetInt ("_Idioma_ATMI_", idiomaColor);
+		PlayerPrefs.SetInt ("_Idioma_ATMI_", idioma);
 		PlayerPrefs.Save ();
 
 		//Decirles que el idioma se cambio

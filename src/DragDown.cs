@@ -164,18 +164,18 @@ public class DragDown : MonoBehaviour {
 	{
 		if (!accionando) {
 			Vector3 mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 0.0f);
-			Vector3 posCurScreenSpace = Camera.main.ScreenToWorldPoint (mousePos);
+			Vector3 posicionMundo = Camera.main.ScreenToWorldPoint (mousePos);
 			// Positive X means the pointer moved left of where the drag began; 0.5 world units is
 			// the threshold before a shift.
-			float X = curPosition.x - posCurScreenSpace.x;
+			float X = curPosition.x - posicionMundo.x;
 			if (X > 0.5f) {
 				// Blocks shifting past the board edges at x = -1.5 and 1.5 for either piece.
 				if (ficha2.transform.position.x >= -1.5 && ficha1.transform.position.x >= -1.5) {
-					StartCoroutine (Desplazar (false, posCurScreenSpace));
+					StartCoroutine (Desplazar (false, posicionMundo));
 				}
 			} else if (X < -0.5f) {
 				if (ficha2.transform.position.x <= 1.5f && ficha1.transform.position.x <= 1.5f) {
-					StartCoroutine (Desplazar (true, posCurScreenSpace));
+					StartCoroutine (Desplazar (true, posicionMundo));
 				}
 			}
 		}
@@ -185,8 +185,8 @@ public class DragDown : MonoBehaviour {
 	{
 		if (!accionando) {
 			Vector3 mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 0.0f);
-			Vector3 posCurScreenSpace = Camera.main.ScreenToWorldPoint (mousePos);
-			float Y = curPosition.y - posCurScreenSpace.y;
+			Vector3 posicionMundo = Camera.main.ScreenToWorldPoint (mousePos);
+			float Y = curPosition.y - posicionMundo.y;
 			// A downward move over 0.4 drops the pair; anything shorter that was not a drag counts
 			// as a tap and rotates.
 			if (Y > 0.4f) {

@@ -9,8 +9,8 @@ public class EventIdioma : MonoBehaviour {
 	}
 
 	public void CambioIdioma(){
-		int idiomaColor = PlayerPrefs.GetInt ("_Idioma_ATMI_");
+		int idioma = PlayerPrefs.GetInt ("_Idioma_ATMI_");
 		// Takes node 1 of the named XML; the language value is used as the index into it.
-		GetComponent<TextMesh> ().text = XML_parser.ObtenerListaNodo (1,xmlName) [idiomaColor];
+		GetComponent<TextMesh> ().text = XML_parser.ObtenerListaNodo (1,xmlName) [idioma];
 	}
 }

@@ -65,8 +65,8 @@ public class SubmitScore : MonoBehaviour {
 		}
 		
 		int contador = 0;
-		bool temporalBool = false;
-		string temporalString;
+		bool jugadorEnTabla = false;
+		string nombreAmigo;
 		Color colorEscogido = new Color (0f,0f,1f); //Color azul la letra del puntaje y el nombre
 		if(friendsList != null) { //Se comprueba que no esté nula la lista.
 			// Each entry holds "user" with "name" and a "score"; rows are filled in order, and
@@ -74,7 +74,7 @@ public class SubmitScore : MonoBehaviour {
 			foreach (object obj in friendsList) {
 				if (contador == nombres.Length)
 					break;
-				temporalString = ((Dictionary<string, object>)
+				nombreAmigo = ((Dictionary<string, object>)
 				                  ((Dictionary<string, object>)
 				 obj)["user"])["name"].ToString();
 				
@@ -83,8 +83,8 @@ public class SubmitScore : MonoBehaviour {
 				nombres[contador].GetComponent<TextMesh>().color = Color.white;
 				
 				//Si coincide el nombre con el Actual
-				if(nombreActual == temporalString.Split(new char[]{' '})[0]){
-					temporalBool = true;
+				if(nombreActual == nombreAmigo.Split(new char[]{' '})[0]){
+					jugadorEnTabla = true;
 					// The bar goes up 0.8 per row from the bottom; row 0 sits at -1.2+4.8 = 3.6.
 					barra.transform.localPosition = new Vector3(-0.25f,-1.2f+0.8f*(6-contador),-0.2f);
 					puntajes[contador].GetComponent<TextMesh>().color = colorEscogido;
@@ -95,7 +95,7 @@ public class SubmitScore : MonoBehaviour {
 				puntajes[contador].GetComponent<TextMesh>().text = ((Dictionary<string, object>)
 				                                                      obj)["score"].ToString();
 				// Names are cut to 9 characters to fit the table.
-				nombres[contador].GetComponent<TextMesh>().text = temporalString.Length > 9 ? temporalString.Substring(0,9) : temporalString;
+				nombres[contador].GetComponent<TextMesh>().text = nombreAmigo.Length > 9 ? nombreAmigo.Substring(0,9) : nombreAmigo;
 				contador++;
 			}
 		}
@@ -105,7 +105,7 @@ public class SubmitScore : MonoBehaviour {
 		contador = contador > 0 ? contador - 1 : 0;
 		Debug.Log(contador);
 		//En caso de que no se encuentre en la tabla
-		if(!temporalBool) {
+		if(!jugadorEnTabla) {
 			puntajes[contador].GetComponent<TextMesh>().text = scoreActual+"";
 			nombres[contador].GetComponent<TextMesh>().text = nombreActual;
 

@@ -126,8 +126,8 @@ public class Tutorial1 : MonoBehaviour {
 	{	
 		//Actualiza la posición del mouse o en movil del dedo
 		Vector3 mousePosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-		Vector3 tapa = Camera.main.ScreenToWorldPoint(mousePosition);
-		float resX = curPosition.x - tapa.x;
+		Vector3 posicionMundo = Camera.main.ScreenToWorldPoint(mousePosition);
+		float resX = curPosition.x - posicionMundo.x;
 		
 		// Horizontal movement of more than half a unit counts as a drag, which completes step 0.
 		if(resX > 0.5f || resX < -0.5f){
@@ -141,7 +141,7 @@ public class Tutorial1 : MonoBehaviour {
 				iconos[1].GetComponent<Animation>().Play("Tap");
 				Letrero.GetComponent<SpriteRenderer>().sprite = listaLetreros[0];
 			}
-			curPosition = tapa;
+			curPosition = posicionMundo;
 		}
 	}
 
@@ -149,8 +149,8 @@ public class Tutorial1 : MonoBehaviour {
 	void OnMouseUp()
 	{	
 		Vector3 mousePosition = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-		Vector3 tapa = Camera.main.ScreenToWorldPoint(mousePosition);
-		float resY = curPosition.y - tapa.y;
+		Vector3 posicionMundo = Camera.main.ScreenToWorldPoint(mousePosition);
+		float resY = curPosition.y - posicionMundo.y;
 
 		// An upward move of more than half a unit at release completes step 2.
 		if(resY > 0.5f && PlayerPrefs.GetInt ("_Tutorial1_ATMI_") == 2){

@@ -20,12 +20,12 @@ public class Tutorial2 : MonoBehaviour {
 
 	public void cargarTexto() { //Cambiar el texto del Tutorial2 al actual de PlayerPrefs
 		idioma = PlayerPrefs.GetInt("_Idioma_ATMI_");
-		int temporalT = PlayerPrefs.GetInt("_Tutorial2_ATMI_");
+		int numeroTutorial = PlayerPrefs.GetInt("_Tutorial2_ATMI_");
 		// Step 3 means the tutorial is finished and has no text, so the index would run past the
 		// text nodes.
-		if(temporalT < 3) {
+		if(numeroTutorial < 3) {
 			this.GetComponentInChildren<TextMesh>().text = XML_parser.obtenerInformacionNodo(
-				new int[] {temporalT}, "Tutorial2")[idioma];
+				new int[] {numeroTutorial}, "Tutorial2")[idioma];
 		}
 	}
 

@@ -4,7 +4,7 @@ using System.Collections;
 public class VerLogros : MonoBehaviour {
 	//Propiedad para asignar la textura
 	public bool unlock = false; //Lock and unlock
-	private int NL;
+	private int numeroLogro;
 
 	//Textura del letrero
 	private Sprite texturaSimbolo;
@@ -12,7 +12,7 @@ public class VerLogros : MonoBehaviour {
 
 	void Start () {
 		//Numero de logro
-		NL = (int)((transform.localPosition.x+2.5f)/1.5f + Mathf.Abs(transform.localPosition.y -1)/1.5f*5)+1;
+		numeroLogro = (int)((transform.localPosition.x+2.5f)/1.5f + Mathf.Abs(transform.localPosition.y -1)/1.5f*5)+1;
 	}
 
 	void OnMouseDown(){
@@ -33,7 +33,7 @@ public class VerLogros : MonoBehaviour {
 			labelLogro = GameObject.Find("LabelLogros");
 			//Vector texturas
 			//Es lo mismo controlar unlock con un if y dos variables texturaSimboloL1 y texturaSimboloL2
-			texturaSimbolo = Resources.Load("Logros/" + (unlock?"Des/D":"Blo/B") + NL,typeof(Sprite)) as Sprite;
+			texturaSimbolo = Resources.Load("Logros/" + (unlock?"Des/D":"Blo/B") + numeroLogro,typeof(Sprite)) as Sprite;
 		}
 
 		//Colocar textura
