@@ -152,7 +152,7 @@ public class Tutorial1 : MonoBehaviour {
 		Vector3 posicionMundo = Camera.main.ScreenToWorldPoint(mousePosition);
 		float resY = curPosition.y - posicionMundo.y;
 
-		// An upward move of more than half a unit at release completes step 2.
+		// A downward move of more than half a unit at release completes step 2.
 		if(resY > 0.5f && PlayerPrefs.GetInt ("_Tutorial1_ATMI_") == 2){
 			PlayerPrefs.SetInt ("_Tutorial1_ATMI_", 3);
 			cargarTexto();
