@@ -68,12 +68,12 @@ public class DragDown : MonoBehaviour {
 		movimientosFicha2 [1] = new Vector3(-0.2f,0,0);
 		movimientosFicha2 [2] = new Vector3(-0.2f,0,0);
 		movimientosFicha2 [3] = new Vector3(0.2f,0.2f,0);
-		int puntajeTemporal = PlayerPrefs.GetInt ("_ATMI_Puntaje_");
+		int puntajeMaximo = PlayerPrefs.GetInt ("_ATMI_Puntaje_");
 		// Unlocked particle count grows by one per 300 points, capped at 7 from 1800; e.g. 950
 		// gives 950/300 = 3, so desbloqueado = 4.
-		int adicional = puntajeTemporal >= 1800 ? 6 : puntajeTemporal / 300;
+		int adicional = puntajeMaximo >= 1800 ? 6 : puntajeMaximo / 300;
 		this.desbloqueado = 1 + adicional;
-		if (puntajeTemporal < 1800) {
+		if (puntajeMaximo < 1800) {
 			if (PlayerPrefs.GetInt ("_ATMI_Logro2_") == 0) {
 				PlayerPrefs.SetInt ("_ATMI_Logro2_", 1);
 				PlayerPrefs.SetInt ("_Protones_ATMI_", PlayerPrefs.GetInt ("_Protones_ATMI_") + 1);
@@ -93,17 +93,17 @@ public class DragDown : MonoBehaviour {
 			for (int i = 0; i < 40; i++) {
                 Vector3 posicionVector;
                 if (recorridoPausado [i] != "n") {
-					GameObject temporal = this.InstancearGameObject ("ficha");
-					temporal.GetComponent<Colision> ().colissionAnalyzer = this.collissionAdviser;
-					bool esSimboloAux = recorridoPausado2 [i] == "T";
-					temporal.GetComponent<Colision> ().esSimbolo = esSimboloAux;
-					temporal.GetComponent<Rigidbody> ().useGravity = true;
-					temporal.GetComponent<Colision> ().numeroAtomico = int.Parse(recorridoPausado [i]);
-					temporal.GetComponent<ActualizarApariencia> ().Actualizar (int.Parse(recorridoPausado [i]),esSimboloAux);
+					GameObject fichaGuardada = this.InstancearGameObject ("ficha");
+					fichaGuardada.GetComponent<Colision> ().colissionAnalyzer = this.collissionAdviser;
+					bool esSimbolo = recorridoPausado2 [i] == "T";
+					fichaGuardada.GetComponent<Colision> ().esSimbolo = esSimbolo;
+					fichaGuardada.GetComponent<Rigidbody> ().useGravity = true;
+					fichaGuardada.GetComponent<Colision> ().numeroAtomico = int.Parse(recorridoPausado [i]);
+					fichaGuardada.GetComponent<ActualizarApariencia> ().Actualizar (int.Parse(recorridoPausado [i]),esSimbolo);
 					if (int.Parse(recorridoPausado [i]) > mayor) {
 						mayor = int.Parse(recorridoPausado [i]);
 					}
-					temporal.transform.localPosition = posicionFicha;
+					fichaGuardada.transform.localPosition = posicionFicha;
 				}
 				// At x = 2, adding (-4,1,0) returns to x = -2 one row higher; otherwise step one
 				// column right.

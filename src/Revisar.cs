@@ -291,8 +291,8 @@ public class Revisar : MonoBehaviour
 		if(x+2 >= 0 && y-0.5 >= 0 && (int)(x+2) < 5 && (int)(y-0.5) < 10 && hitColliders.Length > 0 && matrizCheck[(int)(y-0.5), (int)(x+2)] == 0){
 			matrizCheck[(int)(y-0.5), (int)(x+2)] = 1;
 			//guardar en la estructura la posición y numero atomico de la pieza.
-			int num = hitColliders[0].gameObject.GetComponent<Colision>().numeroAtomico;
-			if(num == numeroAtomico){
+			int numeroAtomicoEncontrado = hitColliders[0].gameObject.GetComponent<Colision>().numeroAtomico;
+			if(numeroAtomicoEncontrado == numeroAtomico){
 				listaDePosiciones.Add(hitColliders[0].gameObject);
 
 				//Recorrer ese nodo y ver si alrededor hay algún objeto, si existe repetir el proceso
@@ -301,7 +301,7 @@ public class Revisar : MonoBehaviour
 				RecorridoRecursivo(cantidad+1, x+1, y, numeroAtomico);
 				RecorridoRecursivo(cantidad+1, x-1, y, numeroAtomico);
 
-			}else if(num == 0){
+			}else if(numeroAtomicoEncontrado == 0){
 				// A 0-tile is added to the group but not expanded, so it cannot link two separate
 				// groups.
 				superFuerzas++;
